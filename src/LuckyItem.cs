@@ -16,8 +16,6 @@ using Obremex.CommonLib.Util;
 using Obremex.LuckyDraw.Helper;
 using Obremex.CommonLib.IO;
 using System.Xml;
-using Obremex.LuckyDraw.FrontEndToe;
-using Obremex.LuckyDraw.UI.drawer.ToeHandle;
 
 namespace Obremex.LuckyDraw
 {
@@ -415,6 +413,16 @@ namespace Obremex.LuckyDraw
             //绘制条目标题
             UI.Manager.Instance.Controller.DrawText(ShowTitle, Global.CurSchema.ScrollArea.Font,
                 Title.Layout.RectOwn.Left, Title.Layout.RectOwn.Y,GdiScence.Cache);
+        }
+
+        /// <summary>
+        /// 绘制奖项:标题、奖品图片和滚动名单
+        /// </summary>
+        public void Draw(float width, float height)
+        {
+            DrawTitle(width, height);
+            ShowLuckyItemPicture(width, height);
+            ShowScroll();
         }
 
         private void ShowLuckyItemPicture(float width,float height)

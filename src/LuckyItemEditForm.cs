@@ -549,6 +549,7 @@ namespace Obremex.LuckyDraw
             this.btnImportImage.Size = new Size(0x36, 0x17);
             this.btnImportImage.TabIndex = 60;
             this.btnImportImage.Text = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(23722);
+            this.btnImportImage.Click += new EventHandler(this.btnImportImage_Click);
             this.btnImportImage.UseVisualStyleBackColor = true;
             this.cbxImage.DropDownStyle = ComboBoxStyle.DropDownList;
             this.cbxImage.FormattingEnabled = true;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Obremex.CommonLib.Util;
 using Obremex.CommonLib.App;
-using Obremex.CommonLib.Control;
 using System.Drawing.Imaging;
 
 namespace Obremex.LuckyDraw

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Newtonsoft.Json;
 using Obremex.CommonLib;
-using Obremex.Framework;
 
 namespace Obremex.LuckyDraw
 {

@@ -352,7 +352,7 @@ namespace Obremex.LuckyDraw
                 if (Global.CurSchema.prepare_goals() == false)
                 {
                     string s = string.Format("还有{0}个{1}，但是只有{2}个参与人员符合规则不可以抽取。\r\n程序已没有其他可以抽取的{3}人员！"
-                        , li.Title.Caption, li.CurLuckyCount, Global.CurSchema.LuckyItemUnit, NameManager.RunNameNoGoalCount);
+                        , li.CurLuckyCount, li.Title.Caption, NameManager.RunNameNoGoalCount, Global.CurSchema.LuckyItemUnit);
                     MessageBox.Show(s);
                     can_luck = false;
                 }

@@ -201,11 +201,11 @@ namespace Obremex.LuckyDraw.BLL
             }
             else
             {
-                string strSQL = string.Format("select * from {0} ",
+                string strSQL = string.Format("select * from {0} where ",
             Number.TableName);
                 if (groupId > 0)
                 {
-                    strSQL += string.Format("where GroupId={0} and ", groupId);
+                    strSQL += string.Format("GroupId={0} and ", groupId);
                 }
 
                 strSQL += string.Format("ShowOrder={0}",

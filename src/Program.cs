@@ -4,7 +4,7 @@ using Obremex.CommonLib.Util;
 
 namespace Obremex.LuckyDraw
 {
-    static class Program
+    public static class Program
     {
         [STAThread]
         static void Main()

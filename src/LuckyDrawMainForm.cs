@@ -40,7 +40,7 @@ namespace Obremex.LuckyDraw
                 new ToolStripMenuItem("结果显示效果(&R)...", null, (s, e) => new ResultEffectForm(Global.CurSchema.ResultArea).ShowDialog(this))));
             MainMenuStrip = menu;
             Controls.Add(menu);
-            KeyDown += LuckyDrawMainForm_KeyDown;
+            KeyUp += LuckyDrawMainForm_KeyUp;
             FormClosing += LuckyDrawMainForm_FormClosing;
 
             timer.Interval = 40;
@@ -61,7 +61,8 @@ namespace Obremex.LuckyDraw
             UI.Manager.Instance.Paint(e.Graphics, 0, menu.Height);
         }
 
-        private void LuckyDrawMainForm_KeyDown(object sender, KeyEventArgs e)
+        //松开空格键时响应,否则按下时弹出的提示框会被松开的空格键立即关闭
+        private void LuckyDrawMainForm_KeyUp(object sender, KeyEventArgs e)
         {
             if (e.KeyCode != Keys.Space || Global.CurSchema == null)
             {

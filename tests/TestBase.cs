@@ -84,7 +84,7 @@ namespace LuckyDraw.Tests
 
         protected static void Space(LuckyDrawMainForm form)
         {
-            Call(form, "LuckyDrawMainForm_KeyDown", form, new KeyEventArgs(Keys.Space));
+            Call(form, "LuckyDrawMainForm_KeyUp", form, new KeyEventArgs(Keys.Space));
         }
 
         /// <summary>

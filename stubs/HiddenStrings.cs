@@ -1,4 +1,3 @@
-// Replaces part of the maker's common library (Obremex.CommonLib), which is not available.
 // Stand-in for the program's hidden string table, which is not shipped: it decodes nothing
 // and returns an empty string for every id.
 namespace btFy13pd5uf4WC4h18

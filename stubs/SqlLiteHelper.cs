@@ -26,7 +26,8 @@ namespace Obremex.CommonLib.Util
                 cmd.Parameters.AddWithValue("@p" + i, args[i]);
         }
 
-        public bool executeNonQuery(string sql, params object[] args)
+        // Opens a connection, binds args and runs work; on an error logs it and returns failed.
+        private T run<T>(string sql, object[] args, T failed, Func<SQLiteCommand, T> work)
         {
             lock (_lock)
             {
@@ -37,77 +38,51 @@ namespace Obremex.CommonLib.Util
                     {
                         conn.Open();
                         bind(cmd, args);
-                        cmd.ExecuteNonQuery();
+                        return work(cmd);
                     }
-                    return true;
                 }
                 catch (Exception ex)
                 {
                     Log.OutputInfo(sql);
                     Log.OutputException(ex);
-                    return false;
+                    return failed;
                 }
             }
+        }
+
+        public bool executeNonQuery(string sql, params object[] args)
+        {
+            return run(sql, args, false, cmd => { cmd.ExecuteNonQuery(); return true; });
         }
 
         // True when the first column of the first row is a number above 0.
         public bool hasRecord(string sql, params object[] args)
         {
-            lock (_lock)
+            return run(sql, args, false, cmd =>
             {
-                try
-                {
-                    using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + DBPath))
-                    using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
-                    {
-                        conn.Open();
-                        bind(cmd, args);
-                        object value = cmd.ExecuteScalar();
-                        return value != null && value != DBNull.Value && Convert.ToDouble(value) > 0;
-                    }
-                }
-                catch (Exception ex)
-                {
-                    Log.OutputInfo(sql);
-                    Log.OutputException(ex);
-                    return false;
-                }
-            }
+                object value = cmd.ExecuteScalar();
+                return value != null && value != DBNull.Value && Convert.ToDouble(value) > 0;
+            });
         }
 
         // One Hashtable a row: column name -> value, DBNull as null.
         public List<Hashtable> query(string sql, params object[] args)
         {
-            List<Hashtable> list = new List<Hashtable>();
-            lock (_lock)
+            return run(sql, args, new List<Hashtable>(), cmd =>
             {
-                try
+                List<Hashtable> list = new List<Hashtable>();
+                using (SQLiteDataReader reader = cmd.ExecuteReader())
                 {
-                    using (SQLiteConnection conn = new SQLiteConnection("Data Source=" + DBPath))
-                    using (SQLiteCommand cmd = new SQLiteCommand(sql, conn))
+                    while (reader.Read())
                     {
-                        conn.Open();
-                        bind(cmd, args);
-                        using (SQLiteDataReader reader = cmd.ExecuteReader())
-                        {
-                            while (reader.Read())
-                            {
-                                Hashtable ht = new Hashtable();
-                                for (int i = 0; i < reader.FieldCount; i++)
-                                    ht[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
-                                list.Add(ht);
-                            }
-                        }
+                        Hashtable ht = new Hashtable();
+                        for (int i = 0; i < reader.FieldCount; i++)
+                            ht[reader.GetName(i)] = reader.IsDBNull(i) ? null : reader.GetValue(i);
+                        list.Add(ht);
                     }
                 }
-                catch (Exception ex)
-                {
-                    Log.OutputInfo(sql);
-                    Log.OutputException(ex);
-                    return new List<Hashtable>();
-                }
-            }
-            return list;
+                return list;
+            });
         }
 
         public bool batchInsert(List<string> sqls)

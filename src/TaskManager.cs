@@ -40,14 +40,14 @@ namespace Obremex.LuckyDraw
                     goal.Status = GoalStatus.Luckyed;
                 }
                 BLL.Goal.batch_update(result.LuckyMans);
-                SchemaManager.Instance.GenerateResult(result);
 
-                //追加抽奖的结果已经由BLL.Goal.append保存,结束追加模式并刷新结果
+                //追加抽奖的结果已经由BLL.Goal.append保存,结束追加模式并按保存的中奖记录刷新结果,再写入缓存
                 if (result.LuckyItem.IsAppendMode)
                 {
                     result.LuckyItem.IsAppendMode = false;
                     SchemaManager.Instance.CurrentSchema.ResetResult(true);
                 }
+                SchemaManager.Instance.GenerateResult(result);
             }
         }
     }

@@ -115,6 +115,9 @@ namespace LuckyDraw.Tests
             Assert.Equal(old.Select(g => g.Index), now.Select(g => g.Index));
             Assert.Empty(now.Select(g => g.ShowNumber).Intersect(old.Select(g => g.ShowNumber)));
             Assert.Equal(3, SchemaManager.Instance.Results[0].LuckyMans.Count);
+            string cache = File.ReadAllText(Path.Combine(Bin, "cache.tmp"));
+            Assert.Contains("\"ShowNumber\":\"" + now[0].ShowNumber + "\"", cache);
+            Assert.DoesNotContain("\"ShowNumber\":\"" + old[0].ShowNumber + "\"", cache);
             List<string> logs = Rows("select Content from Log").Select(h => (string)h["Content"]).ToList();
             Assert.Contains(string.Format("三等奖【{0}】--->【{1}】", old[0].ShowNumber, now[0].ShowNumber), logs);
         }

@@ -96,8 +96,9 @@ namespace Obremex.LuckyDraw.BLL
         public static List<Model.Goal> query(string item, List<int> statuses, int count)
         {
             string in_list;
-            object[] args = status_args(item, statuses, out in_list);
-            return query_by_sql("where g.LuckyItemNumber = @p0 and g.Status in (" + in_list + ") order by g.GoalIndex limit " + count, args);
+            List<object> args = status_args(item, statuses, out in_list).ToList();
+            args.Add(count);
+            return query_by_sql("where g.LuckyItemNumber = @p0 and g.Status in (" + in_list + ") order by g.GoalIndex limit @p" + (args.Count - 1), args.ToArray());
         }
 
         /// <summary>

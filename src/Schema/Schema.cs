@@ -193,7 +193,7 @@ namespace Obremex.LuckyDraw.Schema
                 top = title.Layout.RectOccupy.Bottom + 10;
             }
             LuckyItemTitle.Layout.RectAuto = new Rectangle(0, top, width, 0);
-            top = LuckyItemTitle.Layout.RectOwn.Bottom + Global.UIController.MeasureString(ScrollArea.Font, LuckyItemUnit + "奖").Height + 20;
+            top = LuckyItemTitle.Layout.RectOwn.Bottom + Global.UIController.MeasureString(ScrollArea.Font, "奖").Height + 20;
 
             int picture_width = (CurrentLuckyItem != null && !string.IsNullOrEmpty(CurrentLuckyItem.Image.Name)) ? width / 4 : 0;
             Description.Image.Layout.RectAuto = new Rectangle(20, top, picture_width, height - top - 20);

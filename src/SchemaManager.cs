@@ -497,10 +497,10 @@ namespace Obremex.LuckyDraw
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CancelResult(LuckyItem li, List<Model.Goal> mans)
         {
-            // The cache is written before ResetResult, so it holds the results as they stood
-            // before the cancel; the li and mans arguments are not used.
-            update_cache();
+            // The results are rebuilt before the cache is written, so a restart does not bring
+            // the cancelled winners back; the li and mans arguments are not used.
             Global.CurSchema.ResetResult(true);
+            update_cache();
             return true;
         }
 

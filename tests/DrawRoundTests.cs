@@ -93,6 +93,19 @@ namespace LuckyDraw.Tests
         }
 
         [Fact]
+        public void Cancelled_winners_stay_out_of_the_results_after_a_restart()
+        {
+            AddNames(10);
+            LuckyDrawMainForm form = new LuckyDrawMainForm();
+            DrawRound(form);
+            Call(form, "cancelToolStripMenuItem_Click", null, null);
+
+            SchemaManager.Instance.Results.Clear();
+            SchemaManager.Instance.ReLoad();
+            Assert.Empty(SchemaManager.Instance.Results);
+        }
+
+        [Fact]
         public void Cancelled_places_are_redrawn_in_append_mode()
         {
             AddNames(10);

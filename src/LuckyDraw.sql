@@ -9,5 +9,5 @@ insert into Setting (Name, Value) values ('DBKey', '1');
 insert into Setting (Name, Value) values ('COMMON_PRINT_ENABLE', '0');
 insert into Setting (Name, Value) values ('LuckyDrawMainForm.sql_running_where_execept_ids.format', ' and Id not in ({0})');
 insert into Setting (Name, Value) values ('LuckyDrawMainForm.sql_running_where_include_ids.format', ' and Id in ({0})');
-insert into Setting (Name, Value) values ('LuckyDrawMainForm.sql_running_where_group_name.format', ' and GroupId in (select Id from {0} where Name = ''{1}'')');
+insert into Setting (Name, Value) values ('LuckyDrawMainForm.sql_running_where_group_name.format', ' and GroupId in (select Id from {0} where Name = {1})');
 create table Log (Id integer primary key autoincrement, Type integer, Content text, Time datetime);

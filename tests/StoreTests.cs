@@ -106,6 +106,10 @@ namespace LuckyDraw.Tests
             Assert.Equal(3, LuckyName.query_random(10, false, true, ids).Count);
             Assert.Equal(2, LuckyName.query_random(10, false, true, "", ids).Count);
             Assert.Equal(new[] { "G2" }, LuckyName.query_random(10, false, true, "", "", "二组").Select(n => n.Col1));
+
+            SqlLiteHelper.Instance.executeNonQuery("insert into NameGroup (Id, Name) values (3, 'Tom''s组')");
+            LuckyName.add(new Number() { GroupId = 3, Col1 = "G3" });
+            Assert.Equal(new[] { "G3" }, LuckyName.query_random(10, false, true, "", "", "Tom's组").Select(n => n.Col1));
         }
 
         [Fact]

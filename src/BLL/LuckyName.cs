@@ -166,9 +166,9 @@ namespace Obremex.LuckyDraw.BLL
             return rtn;
         }
 
-        public static List<Number> query_by_sql(string sql)
+        public static List<Number> query_by_sql(string sql, params object[] args)
         {
-            List<Hashtable> hts = SqlLiteHelper.Instance.query(sql);
+            List<Hashtable> hts = SqlLiteHelper.Instance.query(sql, args);
             List<Number> list = new List<Number>();
             foreach (Hashtable ht in hts)
             {
@@ -307,6 +307,7 @@ namespace Obremex.LuckyDraw.BLL
         {
             string strSQL = string.Format("select * from {0} ",
                 Number.TableName);
+            object[] args = null;
 
             if (!isAllowRepeat)
             {
@@ -334,9 +335,10 @@ namespace Obremex.LuckyDraw.BLL
 
             if (!string.IsNullOrEmpty(group_name))
             {
-                // The group fragment receives the NameGroup table name as {0} and group_name as
-                // {1}.
-                strSQL += string.Format(getSqlFormat("LuckyDrawMainForm.sql_running_where_group_name.format"), NameGroup.TableName, group_name);
+                // The group fragment receives the NameGroup table name as {0} and, as {1}, the
+                // parameter that carries group_name.
+                strSQL += string.Format(getSqlFormat("LuckyDrawMainForm.sql_running_where_group_name.format"), NameGroup.TableName, "@p0");
+                args = new object[] { group_name };
             }
 
 
@@ -350,7 +352,7 @@ namespace Obremex.LuckyDraw.BLL
             }
 
 
-            return query_by_sql(strSQL);
+            return query_by_sql(strSQL, args);
         }
 
         /// <summary>

@@ -50,7 +50,8 @@ namespace Obremex.LuckyDraw
             else
             {
                 la.CaptionFont = LuckyFont.LoadFromXml(node, "Font");
-                la.NameFont = LuckyFont.LoadFromXml(node, "Font");
+                // SaveToXml writes the name font as the second Font element.
+                la.NameFont = LuckyFont.LoadFromXml(node, "Font[2]");
                 la.Layout = LuckyLayout.LoadFromXml(node, "Layout");
 
                 // Each attribute falls back on its own, so an element missing only some attributes

@@ -53,11 +53,11 @@ namespace Obremex.LuckyDraw
         {
             resultArea.IsShowCaption = this.cbxIsShowTitle.Checked;
             resultArea.IsShowAlpha = this.cbxIsShowAlpha.Checked;
-            // int.Parse throws on empty, non-numeric or out-of-range text. The fields assigned
-            // above then stay changed on resultArea, and Save and ResetResult do not run.
-            resultArea.SpaceCaptionName = int.Parse(this.tbxSpaceResultCaptionName.Text);
-            resultArea.SpaceName = int.Parse(this.tbxSpaceResultName.Text);
-            resultArea.PictureHeight = int.Parse(this.tbxResultHeight.Text);
+            // Empty, non-numeric or out-of-range text keeps the area's current value.
+            int value;
+            resultArea.SpaceCaptionName = int.TryParse(this.tbxSpaceResultCaptionName.Text, out value) ? value : resultArea.SpaceCaptionName;
+            resultArea.SpaceName = int.TryParse(this.tbxSpaceResultName.Text, out value) ? value : resultArea.SpaceName;
+            resultArea.PictureHeight = int.TryParse(this.tbxResultHeight.Text, out value) ? value : resultArea.PictureHeight;
 
             // The scheme is stored before the results are refreshed.
             Global.CurSchema.Save();

@@ -110,9 +110,12 @@ namespace LuckyDraw.Tests
         {
             Global.CurSchema.ResultArea.PictureHeight = 222;
             Global.CurSchema.ResultArea.IsShowCaption = false;
+            Global.CurSchema.ResultArea.CaptionFont.Size = 40f;
+            Global.CurSchema.ResultArea.NameFont.Size = 18f;
             LuckyResultArea back = SaveAndReload().ResultArea;
             Assert.Equal(222, back.PictureHeight);
             Assert.False(back.IsShowCaption);
+            Assert.Equal(new[] { 40f, 18f }, new[] { back.CaptionFont.Size, back.NameFont.Size });
 
             XmlDocument doc = new XmlDocument();
             doc.LoadXml("<Schema />");
@@ -164,6 +167,16 @@ namespace LuckyDraw.Tests
             SchemaManager.Instance.ReLoad();
             LuckyResultArea ra = Global.CurSchema.ResultArea;
             Assert.Equal(new object[] { false, 31, 32, 33 }, new object[] { ra.IsShowAlpha, ra.SpaceCaptionName, ra.SpaceName, ra.PictureHeight });
+
+            // A box left empty keeps its value, and the others are still saved.
+            form = new ResultEffectForm(ra);
+            Call(form, "ResultEffectForm_Load", null, null);
+            Field<CheckBox>(form, "cbxIsShowAlpha").Checked = true;
+            Field<TextBox>(form, "tbxResultHeight").Text = "";
+            Call(form, "btnApply_Click", null, null);
+            SchemaManager.Instance.ReLoad();
+            ra = Global.CurSchema.ResultArea;
+            Assert.Equal(new object[] { true, 33 }, new object[] { ra.IsShowAlpha, ra.PictureHeight });
         }
     }
 }

@@ -94,17 +94,17 @@ namespace Obremex.LuckyDraw
             this.item.Title.Caption = this.tbxTitle.Text;
             this.item.PrizeName = this.tbxPrizeName.Text;
             // The count, column and row-space combos are editable, so their Text can be anything
-            // typed. int.Parse throws on non-numeric text, and that happens before any validation
-            // message.
-            this.item.LuckyCount = int.Parse(this.cbxLuckyCount.Text);
+            // typed. Text that is not a number keeps the item's current value.
+            int value;
+            this.item.LuckyCount = int.TryParse(this.cbxLuckyCount.Text, out value) ? value : this.item.LuckyCount;
             // With no selection, the existing image name is kept. The leading list entry has an
             // empty Value, so choosing it stores an empty name.
             if (this.cbxImage.SelectedValue != null)
             {
                 this.item.Image.Name = this.cbxImage.SelectedValue.ToString();
             }
-            this.item.ColumnCount = int.Parse(this.cbxColumnCount.Text);
-            this.item.RowSpace = int.Parse(this.cbxRowSpace.Text);
+            this.item.ColumnCount = int.TryParse(this.cbxColumnCount.Text, out value) ? value : this.item.ColumnCount;
+            this.item.RowSpace = int.TryParse(this.cbxRowSpace.Text, out value) ? value : this.item.RowSpace;
             this.item.IsShowLIUI = this.cbxIsShowLIUI.Checked;
             this.item.IsAllowRepeatGoal = this.cbxIsAllowRepeatGoal.Checked;
             // Totals the winners needed by every tier whose winners may not repeat. Tiers with
@@ -320,28 +320,30 @@ namespace Obremex.LuckyDraw
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void btnImportImage_Click(object sender, EventArgs e)
         {
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(32664);
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog dialog = new OpenFileDialog())
             {
-                string fullFileName = CommonLib.IO.Path.getFullFileName(dialog.FileName);
-                string destFileName = string.Format(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(22546), Application.StartupPath, fullFileName);
-                Size imageSize = CommonLib.Image.ImageHelper.getImageSize(fullFileName);
-                // Images wider or taller than 1024 pixels are resized through Zoom with 1024 and
-                // 0. Example: 2048×1536 is resized, while 800×600 is copied as is.
-                if ((imageSize.Width > 0x400) || (imageSize.Height > 0x400))
+                dialog.Filter = btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(32664);
+                if (dialog.ShowDialog() == DialogResult.OK)
                 {
-                    CommonLib.Image.ImageHelper.Zoom(fullFileName, destFileName, 0x400, 0);
+                    string fullFileName = CommonLib.IO.Path.getFullFileName(dialog.FileName);
+                    string destFileName = string.Format(btFy13pd5uf4WC4h18.kgbOBx7BanbFa22Hp9.ol99ukmDA(22546), Application.StartupPath, fullFileName);
+                    Size imageSize = CommonLib.Image.ImageHelper.getImageSize(dialog.FileName);
+                    // Images wider or taller than 1024 pixels are resized through Zoom with 1024 and
+                    // 0. Example: 2048×1536 is resized, while 800×600 is copied as is.
+                    if ((imageSize.Width > 0x400) || (imageSize.Height > 0x400))
+                    {
+                        CommonLib.Image.ImageHelper.Zoom(dialog.FileName, destFileName, 0x400, 0);
+                    }
+                    else
+                    {
+                        // Overwrite is allowed, so importing a file whose name already exists in the
+                        // folder replaces it.
+                        File.Copy(dialog.FileName, destFileName, true);
+                    }
+                    // The list is rebuilt so the imported file appears. Rebuilding rebinds the
+                    // DataSource, which can change the current selection.
+                    this.update_images();
                 }
-                else
-                {
-                    // Overwrite is allowed, so importing a file whose name already exists in the
-                    // folder replaces it.
-                    File.Copy(dialog.FileName, destFileName, true);
-                }
-                // The list is rebuilt so the imported file appears. Rebuilding rebinds the
-                // DataSource, which can change the current selection.
-                this.update_images();
             }
         }
 

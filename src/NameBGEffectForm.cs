@@ -48,13 +48,15 @@ namespace Obremex.LuckyDraw
 
         private void btnSelectColor_Click(object sender, EventArgs e)
         {
-            ColorDialog dlg = new ColorDialog();
-            dlg.Color = Global.CurSchema.BGEffect.BGColor;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            using (ColorDialog dlg = new ColorDialog())
             {
-                // The chosen color is set in memory at once but only saved by Apply, which also
-                // applies the alpha box again.
-                Global.CurSchema.BGEffect.BGColor = dlg.Color;
+                dlg.Color = Global.CurSchema.BGEffect.BGColor;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    // The chosen color is set in memory at once but only saved by Apply, which also
+                    // applies the alpha box again.
+                    Global.CurSchema.BGEffect.BGColor = dlg.Color;
+                }
             }
         }
     }

@@ -131,6 +131,12 @@ namespace LuckyDraw.Tests
             Assert.Equal(DialogResult.OK, form.DialogResult);
             Assert.Equal(new object[] { "幸运奖", 4, 2, 3 }, new object[] { form.item.Title.Caption, form.item.LuckyCount, form.item.ColumnCount, form.item.RowSpace });
 
+            // Text that is not a number keeps the item's value.
+            Field<ComboBox>(form, "cbxLuckyCount").Text = "五";
+            Field<ComboBox>(form, "cbxRowSpace").Text = "";
+            Call(form, "btnSave_Click", null, null);
+            Assert.Equal(new object[] { 4, 3 }, new object[] { form.item.LuckyCount, form.item.RowSpace });
+
             form.DialogResult = DialogResult.None;
             Field<ComboBox>(form, "cbxLuckyCount").Text = "8";
             Assert.Single(CloseDialogs(() => Call(form, "btnSave_Click", null, null)));

@@ -368,7 +368,7 @@ namespace Obremex.LuckyDraw
             }
 
             SizeF sz1 = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, title);
-            SizeF sz2 = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, Title.Caption);
+            SizeF sz2 = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, PrizeName);
             SizeF sz3 = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, total_count_str);
             SizeF sz4 = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, group_str);
 
@@ -1007,9 +1007,7 @@ namespace Obremex.LuckyDraw
                 }
 
 
-                // TimeSpan.Milliseconds is only the millisecond part, 0–999, not the total
-                // duration.
-                SchemaManager.Instance.DebugInfo = string.Format("生成滚动显示耗时:{0}", (DateTime.Now - begin).Milliseconds.ToString());
+                SchemaManager.Instance.DebugInfo = string.Format("生成滚动显示耗时:{0}", ((int)(DateTime.Now - begin).TotalMilliseconds).ToString());
             }
         }
 
